@@ -51,12 +51,10 @@ public class GUI_line_microbes_mover : MonoBehaviour {
 			Destroy(col.gameObject);
 		}
 		
+		// Only the end trigger stops the spawners and marks the progress as complete.
 		if (col.gameObject.name == "gui_block_microbes_end_trigger"){
 			this.sceneController.GetComponent<sceneController>().loadingMicrorobots = false;
-
+			this.sceneController.GetComponent<sceneController>().completeLevel_b = true;
 		}
-		
-		// This is set on any trigger contact, not only the end trigger.
-		this.sceneController.GetComponent<sceneController>().completeLevel_b = true;
 	}
 }

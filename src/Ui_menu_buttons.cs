@@ -82,7 +82,7 @@ public class Ui_menu_buttons : MonoBehaviour {
 			}
 			if(gameObject.name == "Ui_complete_exit_button"){
 				Debug.Log("complete exit button active");
-				PlayerPrefs.SetInt("destroyed_microbes_totally", sceneCtrl.GetComponent<sceneController>().destroyed_microbes_totally);
+				PlayerPrefs.SetInt("destroyed_microbes_totally", sceneCtrl.GetComponent<sceneController>().destroyed_microbes_totally + sceneCtrl.GetComponent<sceneController>().qtyOfAnnihilated);
 				// Stores the next level, not the current one, so the next load starts one wave
 				// further on.
 				PlayerPrefs.SetInt("lastLevelPlayed", sceneCtrl.GetComponent<sceneController>().lastLevelPlayed+1);
@@ -93,7 +93,7 @@ public class Ui_menu_buttons : MonoBehaviour {
 				Application.Quit();
 			}
 			if(gameObject.name == "Ui_load_next_lvl_button"){
-				PlayerPrefs.SetInt("destroyed_microbes_totally", sceneCtrl.GetComponent<sceneController>().destroyed_microbes_totally);
+				PlayerPrefs.SetInt("destroyed_microbes_totally", sceneCtrl.GetComponent<sceneController>().destroyed_microbes_totally + sceneCtrl.GetComponent<sceneController>().qtyOfAnnihilated);
 				PlayerPrefs.SetInt("lastLevelPlayed", sceneCtrl.GetComponent<sceneController>().lastLevelPlayed+1);
 				PlayerPrefs.SetString("sound_on_off", System.Convert.ToString(sceneCtrl.GetComponent<sceneController>().soundOn));
 				PlayerPrefs.Save();

@@ -232,10 +232,8 @@ public class main_menu_buttons : MonoBehaviour
 	
 	IEnumerator PlayVideoCoroutine()
 	{
-		Handheld.PlayFullScreenMovie("intro_mobile.mp4", Color.black, FullScreenMovieControlMode.CancelOnInput);
-		
-		// Waits one frame after the movie call before loading, so the level is requested once
-		// playback returns.
+		// Waits for the end of the frame after introPlayMobile's movie call before loading, so the
+		// level is requested once playback returns.
 		yield return new WaitForEndOfFrame();
 		
 		Debug.Log("intro is done");

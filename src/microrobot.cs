@@ -352,10 +352,6 @@ public class microrobot : MonoBehaviour {
 				
 			}
 				
-			// Runs on every hit of an attacking robot, and again below on the killing hit.
-			if (isAttack) {
-				sceneController.GetComponent<sceneController>().dangerCount -= 1;
-			}
 			// The projectile is always consumed, whether or not the robot dies.
 			Destroy(col.gameObject);
 
@@ -366,6 +362,7 @@ public class microrobot : MonoBehaviour {
 					sceneController.GetComponent<sceneController>().m_index -= Screen.width / (100 * sceneController.GetComponent<sceneController>().m_line_minus_multiplier);
 				}
 				
+				// An attacking robot stops counting as a danger once, when it dies.
 				if (isAttack) {
 					sceneController.GetComponent<sceneController>().dangerCount -= 1;
 				}

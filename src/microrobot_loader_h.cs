@@ -97,7 +97,6 @@ public class microrobot_loader_h : MonoBehaviour {
 					timer = 0;
 					Debug.Log("microrobot_load_h" + sceneController.GetComponent<sceneController>().microbesCount);
 				}
-				// The value 800 falls in no band, so on that roll the batch spawns nothing.
 				if(numberRandom >= 501 && numberRandom < 800) {
 					//Type 2 - with eyes (buttons)
 					microrobot = Instantiate(Resources.Load("Prefabs/microrobot_type2"),new Vector3(transform.position.x, Random.Range(transform.position.y - 10f, transform.position.y + 10f), 0.687609696F), Quaternion.Euler(0, 0, 0)) as GameObject;
@@ -106,7 +105,7 @@ public class microrobot_loader_h : MonoBehaviour {
 					timer = 0;
 					Debug.Log("microrobot_load_h" + sceneController.GetComponent<sceneController>().microbesCount);
 				}
-				if(numberRandom >= 801 && numberRandom < 850) {
+				if(numberRandom >= 800 && numberRandom < 850) {
 					//Type 3 - with close eyes
 					microrobot = Instantiate(Resources.Load("Prefabs/microrobot_type3"),new Vector3(transform.position.x, Random.Range(transform.position.y - 10f, transform.position.y + 10f), 0.687609696F), Quaternion.Euler(0, 0, 0)) as GameObject;
 					sceneController.GetComponent<sceneController>().microbesCount += 1;
@@ -114,9 +113,9 @@ public class microrobot_loader_h : MonoBehaviour {
 					timer = 0;
 					Debug.Log("microrobot_load_h" + sceneController.GetComponent<sceneController>().microbesCount);
 				}
-				// Values 851 to 999 also give type 2, so type 2 covers about 45% of rolls against
-				// about 5% for type 3.
-				if(numberRandom >= 851) {
+				// Values 850 to 999 also give type 2, so type 2 covers about 45% of rolls against
+				// 5% for type 3.
+				if(numberRandom >= 850) {
 					//Type 2 - with eyes (buttons)
 					microrobot = Instantiate(Resources.Load("Prefabs/microrobot_type2"),new Vector3(transform.position.x, Random.Range(transform.position.y - 10f, transform.position.y + 10f), 0.687609696F), Quaternion.Euler(0, 0, 0)) as GameObject;
 					sceneController.GetComponent<sceneController>().microbesCount += 1;

@@ -77,8 +77,7 @@ public class microrobot_loader_v : MonoBehaviour {
 			}
 		
 			if(Time.time >= timer && timer != 0){
-				// Gives 1 to 999. Types split 500, 199, 99 and 199, and 700 and 800 fall in no
-				// band, so nothing spawns on those two rolls.
+				// Gives 1 to 999. Types split 500, 199, 100 and 200.
 				int numberRandom = Random.Range(1, 1000);
 				// The whole batch shares one type; multiplier 0 spawns nothing but the timer still
 				// restarts.
@@ -99,7 +98,7 @@ public class microrobot_loader_v : MonoBehaviour {
 						timer = 0;
 						Debug.Log("microrobot_load_v" + sceneController.GetComponent<sceneController>().microbesCount);
 					}
-					if(numberRandom >= 701 && numberRandom < 800) {
+					if(numberRandom >= 700 && numberRandom < 800) {
 						//Type 3 - with close eyes
 						microrobot = Instantiate(Resources.Load("Prefabs/microrobot_type3"),new Vector3(Random.Range(transform.position.x - 10f, transform.position.x + 10f), transform.position.y, 0.687609696F), Quaternion.Euler(0, 0, 0)) as GameObject;
 						sceneController.GetComponent<sceneController>().microbesCount += 1;
@@ -109,7 +108,7 @@ public class microrobot_loader_v : MonoBehaviour {
 					}
 
 					// Type 4 comes only from this vertical spawner.
-					if(numberRandom >= 801) {
+					if(numberRandom >= 800) {
 						//Type 4 - with Blood and Angry Eyes
 						microrobot = Instantiate(Resources.Load("Prefabs/microrobot_type4"),new Vector3(Random.Range(transform.position.x - 10f, transform.position.x + 10f), transform.position.y, 0.687609696F), Quaternion.Euler(0, 0, 0)) as GameObject;
 						sceneController.GetComponent<sceneController>().microbesCount += 1;

@@ -1,0 +1,6 @@
+using Xunit;
+public class SmokeTest : Play
+{
+	[Fact]
+	public void Starts() { Assert.Equal("SelectLanguage", UnityEngine.Application.loadedLevelName); }
+}
