@@ -20,11 +20,19 @@ public static class Program
 				case "touch": Game.Touch(float.Parse(w[1]), float.Parse(w[2])); break;
 				case "wait": Game.Wait(float.Parse(w[1])); break;
 				case "show": Console.Write(Game.Show()); break;
-				case "get": Console.WriteLine(w[1] + "." + w[2] + " = " + Game.Get(w[1], w[2])); break;
+				case "get": Console.WriteLine(w[1] + "." + w[2] + " = " + Text(Game.Get(w[1], w[2]))); break;
 				case "seed": UnityEngine.Random.seed = int.Parse(w[1]); break;
 				default: Console.WriteLine("commands: click NAME, hover NAME, leave NAME, touch X Y, wait SECONDS, show, get NAME FIELD, seed N"); break;
 			}
 		}
 		if (UnityEngine.Engine.quit) Console.WriteLine("the game has quit");
+	}
+
+	static string Text(object value)
+	{
+		if (!(value is Array a)) return "" + value;
+		var items = new string[a.Length];
+		for (int i = 0; i < a.Length; i++) items[i] = "" + a.GetValue(i);
+		return "[" + string.Join(", ", items) + "]";
 	}
 }
