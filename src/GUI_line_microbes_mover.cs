@@ -17,13 +17,14 @@ public class GUI_line_microbes_mover : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Awake runs before Start, so sceneController must already be assigned in the inspector.
+	/// Awake runs before sceneController.Start has read the saved level, so the level is read from
+	/// PlayerPrefs here; a missing key gives 0 and so factor 2.
 	/// </summary>
 	void Awake () {
-		if (this.sceneController.GetComponent<sceneController>().lastLevelPlayed > 1){
-			factor = this.sceneController.GetComponent<sceneController>().lastLevelPlayed * 4;
+		if (PlayerPrefs.GetInt("lastLevelPlayed") > 1){
+			factor = PlayerPrefs.GetInt("lastLevelPlayed") * 4;
 		}
-		if (this.sceneController.GetComponent<sceneController>().lastLevelPlayed <= 1){
+		if (PlayerPrefs.GetInt("lastLevelPlayed") <= 1){
 			factor = 2;
 		}
 	}	

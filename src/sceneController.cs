@@ -152,7 +152,7 @@ public class sceneController : MonoBehaviour {
 		Ui_selectionSignR_StartPos = Ui_selectionSignR.transform.position;
 		
 		errorClickCellButton = false;
-		soundOn = true;
+		soundOn = sound_on_off;
 		soundOnOffWait = false;
 		target_ui = GameObject.Find("target_ui");
 		target_ui_lock = GameObject.Find("target_ui_lock");
