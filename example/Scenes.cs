@@ -391,6 +391,14 @@ public static class Scenes
 
 	static void Prefab(string name, GameObject g) { Engine.RegisterPrefab("Prefabs/" + name, g); }
 
+	// An effect sprite with its one component.
+	static void Effect<T>(string name) where T : Component, new()
+	{
+		GameObject g = Shown(name, 0, 0, 0);
+		Add<T>(g);
+		Prefab(name, g);
+	}
+
 	static void RegisterPrefabs()
 	{
 		Prefab("microrobot", Robot("microrobot", 1));
@@ -398,22 +406,12 @@ public static class Scenes
 		for (int n = 1; n <= 5; n++) Prefab("sp_fly" + n, Drone(n));
 		Prefab("target_ui", Marker("target_ui", 0));
 		Prefab("target_ui_lock", Marker("target_ui_lock", 0));
-		GameObject e1 = Shown("sprite_electro_explode1", 0, 0, 0);
-		Add<sprite_explode_electro1_remover>(e1);
-		Prefab("sprite_electro_explode1", e1);
-		GameObject e2 = Shown("sprite_electro_explode2", 0, 0, 0);
-		Add<sprite_explode_electro2_remover>(e2);
-		Prefab("sprite_electro_explode2", e2);
-		GameObject sparks = Shown("sprite_sparks1", 0, 0, 0);
-		Add<sprite_sparks1_remover>(sparks);
-		Prefab("sprite_sparks1", sparks);
-		GameObject cloud = Shown("sprite_type4_destroy_cloud", 0, 0, 0);
-		Add<type4_mover_destroy_cloud>(cloud);
-		Prefab("sprite_type4_destroy_cloud", cloud);
+		Effect<sprite_explode_electro1_remover>("sprite_electro_explode1");
+		Effect<sprite_explode_electro2_remover>("sprite_electro_explode2");
+		Effect<sprite_sparks1_remover>("sprite_sparks1");
+		Effect<type4_mover_destroy_cloud>("sprite_type4_destroy_cloud");
+		Effect<Animator>("smouk_poison1");
 		Prefab("sprite_plazma_ridlle", Shown("sprite_plazma_ridlle", 0, 0, 0));
-		GameObject poison = Shown("smouk_poison1", 0, 0, 0);
-		Add<Animator>(poison);
-		Prefab("smouk_poison1", poison);
 		Prefab("sprite_sparks_type3_attack1", Shown("sprite_sparks_type3_attack1", 0, 0, 0));
 		Prefab("sprite_sparks_type3_attack2", Shown("sprite_sparks_type3_attack2", 0, 0, 0));
 	}

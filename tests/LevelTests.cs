@@ -8,7 +8,6 @@ public class LevelTests : Play
 {
 	const string Eng = "Micro1_mobile_eng";
 
-	static sceneController Sc { get { return Script<sceneController>("sceneController"); } }
 
 	static GameObject Robot(float x, float y)
 	{

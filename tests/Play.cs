@@ -28,6 +28,8 @@ public abstract class Play : IDisposable
 		Game.Load(name);
 	}
 
+	protected static sceneController Sc { get { return Script<sceneController>("sceneController"); } }
+
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 
 	protected static T Script<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

@@ -13,7 +13,6 @@ public class RobotTests : Play
 {
 	const string Lvl = "Micro1_mobile_eng";
 
-	static sceneController Sc { get { return Script<sceneController>("sceneController"); } }
 	static cellButtonController Cells { get { return Script<cellButtonController>("buttons"); } }
 
 	static void Until(Func<bool> done, float seconds)
