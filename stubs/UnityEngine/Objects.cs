@@ -72,7 +72,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool isDestroyed, isAsset;
+		internal bool isDestroyed;
 		internal override bool destroyed { get { return isDestroyed; } }
 		public string tag = "Untagged";
 		public int layer;
@@ -121,14 +121,14 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject g in Engine.scene)
-				if (g.name == name && !g.isDestroyed && g.activeInHierarchy) return g;
+				if (g.name == name && g.activeInHierarchy) return g;
 			return null;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			var list = new List<GameObject>();
 			foreach (GameObject g in Engine.scene)
-				if (g.tag == tag && !g.isDestroyed && g.activeInHierarchy) list.Add(g);
+				if (g.tag == tag && g.activeInHierarchy) list.Add(g);
 			return list.ToArray();
 		}
 
