@@ -249,7 +249,9 @@ public static class Scenes
 		Add<microrobot_loader_h>(Obj("microrobot_loader_h", 13, 0, 0.7f), l => l.sceneController = scObj);
 
 		// The pause menu: menu[4] is its button, menu[7] the close button of the how-to-play page.
+		// The button is pinned in the robots' plane; a trigger lets them pass and still takes clicks.
 		GameObject menu = Button("GuiMenu", 0, 0, 0);
+		menu.collider.isTrigger = true;
 		var m = Add<UI_menu_gameplay>(menu);
 		m.menu = new[] {
 			MenuItem("Ui_continue_button", 2, menu), MenuItem("Ui_how_to_play", 1, menu),
@@ -369,19 +371,20 @@ public static class Scenes
 			if (type != 4) return;
 			r.model4Mtl = Shown("model4Mtl", 0, 0, 0, true, g);
 			r.type4destroyMtl = new Material { name = "type4destroy" };
-			r.modul1 = Module("modul1", g, -0.6f, 0.6f);
-			r.modul2 = Module("modul2", g, 0.6f, 0.6f);
+			r.modul1 = Module("modul1", g, 0.6f, 0);
+			r.modul2 = Module("modul2", g, -0.6f, 0);
 			r.modul3 = Module("modul3", g, 0, -0.6f);
 		});
 		return g;
 	}
 
-	// A module of a type 4 robot: a type 5 robot of its own, asleep until the code detaches it.
-	static GameObject Module(string name, GameObject parent, float x, float y)
+	// A module of a type 4 robot: a type 5 robot of its own, asleep until the code detaches it. It sits
+	// beside or behind the robot, in the robots' plane (the robot's local y and z as it flies in).
+	static GameObject Module(string name, GameObject parent, float y, float z)
 	{
 		GameObject m = Robot(name, 5);
 		m.transform.parent = parent.transform;
-		m.transform.localPosition = new Vector3(x, y, 0);
+		m.transform.localPosition = new Vector3(0, y, z);
 		m.GetComponent<microrobot>().enabled = false;
 		m.GetComponent<BoxCollider>().enabled = false;
 		Add<SphereCollider>(m, s => s.enabled = false);

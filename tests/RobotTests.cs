@@ -243,6 +243,42 @@ public class RobotTests : Play
 	}
 
 	[Fact]
+	public void ARobotOnADiagonalAttacksOnceAndItsDangerEndsWithIt()
+	{
+		// Turned 45 degrees, its long box reaches the hull with the box itself, not with its world bounds.
+		GameObject r = Robot(1, 40);
+		microrobot m = r.GetComponent<microrobot>();
+		r.transform.position = new Vector3(3.2f, 3.2f, 0.7f);
+		Until(() => m.isAttack, 15);
+		Assert.InRange(m.distToTarget, 2.5f, 2.7f);
+		Game.Wait(1);
+		Assert.Equal(1, Sc.dangerCount);
+		Shoot(r);
+		Until(() => r == null, 1);
+		Game.Wait(0.6f);
+		Assert.Equal(0, Sc.dangerCount);
+		Assert.False(Visible("UI_danger_screen"));
+	}
+
+	[Fact]
+	public void ModulesReleasedAgainstTheHullStartBeforeTheyAttack()
+	{
+		GameObject r = Robot(4, 40);
+		microrobot m = r.GetComponent<microrobot>();
+		microrobot[] modules = { m.modul1.GetComponent<microrobot>(), m.modul2.GetComponent<microrobot>(), m.modul3.GetComponent<microrobot>() };
+		r.transform.position = new Vector3(2.9f, 0, 0.7f);
+		Game.Wait(Game.Step);
+		Assert.Empty(Engine.errors);
+		// The two modules beside it are on the hull at once; the one behind it comes later.
+		Assert.Equal(new[] { true, true, false }, modules.Select(x => x.isAttack));
+		Assert.Equal(2, Sc.dangerCount);
+		Until(() => modules[2].isAttack, 6);
+		Game.Wait(0.5f);
+		Assert.Equal(3, Sc.dangerCount);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void AClickedRobotDiesToTheDronesColour()
 	{
 		GameObject r = Robot(1, 3);

@@ -25,17 +25,17 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		// The world box that holds a local box turned with the object.
-		internal Bounds WorldBox(Vector3 center, Vector3 size)
+		// The collider's own shape in the world; the base collider is a point.
+		internal virtual Shape shape { get { return new Shape(transform.position, 0); } }
+		public Bounds bounds
 		{
-			Quaternion r = transform.rotation;
-			Vector3 e = size * 0.5f;
-			Vector3 ax = r * new Vector3(e.x, 0, 0), ay = r * new Vector3(0, e.y, 0), az = r * new Vector3(0, 0, e.z);
-			Vector3 ext = new Vector3(System.Math.Abs(ax.x) + System.Math.Abs(ay.x) + System.Math.Abs(az.x),
-				System.Math.Abs(ax.y) + System.Math.Abs(ay.y) + System.Math.Abs(az.y),
-				System.Math.Abs(ax.z) + System.Math.Abs(ay.z) + System.Math.Abs(az.z));
-			return new Bounds(transform.position + r * center, ext * 2);
+			get
+			{
+				Shape s = shape;
+				Vector3 e = Vector3.one * s.radius;
+				foreach (Vector3 a in s.axes) e = e + new Vector3(System.Math.Abs(a.x), System.Math.Abs(a.y), System.Math.Abs(a.z));
+				return new Bounds(s.centre, e * 2);
+			}
 		}
 	}
 
@@ -43,14 +43,49 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		public override Bounds bounds { get { return WorldBox(center, size); } }
+		internal override Shape shape
+		{
+			get
+			{
+				Quaternion r = transform.rotation;
+				return new Shape(transform.position + r * center, 0,
+					r * new Vector3(size.x / 2, 0, 0), r * new Vector3(0, size.y / 2, 0), r * new Vector3(0, 0, size.z / 2));
+			}
+		}
 	}
 
 	public class SphereCollider : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
-		public override Bounds bounds { get { return WorldBox(center, Vector3.one * radius * 2); } }
+		internal override Shape shape { get { return new Shape(transform.position + transform.rotation * center, radius); } }
+	}
+
+	/// <summary>A convex shape in the world: a centre, plus a radius and a box's half axes, turned with the object.</summary>
+	internal class Shape
+	{
+		public readonly Vector3 centre;
+		public readonly float radius;
+		public readonly Vector3[] axes;
+		public Shape(Vector3 centre, float radius, params Vector3[] axes) { this.centre = centre; this.radius = radius; this.axes = axes; }
+		// How far the shape reaches from its centre along a unit direction.
+		public float Reach(Vector3 n)
+		{
+			float r = radius;
+			foreach (Vector3 a in axes) r += System.Math.Abs(Vector3.Dot(a, n));
+			return r;
+		}
+		// The point of the box (or the centre of a sphere) nearest to p.
+		public Vector3 Nearest(Vector3 p)
+		{
+			Vector3 q = centre;
+			foreach (Vector3 a in axes)
+			{
+				float aa = Vector3.Dot(a, a);
+				if (aa > 0) q = q + a * Mathf.Clamp(Vector3.Dot(p - centre, a) / aa, -1, 1);
+			}
+			return q;
+		}
 	}
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
