@@ -32,9 +32,7 @@ namespace UnityEngine
 			get
 			{
 				Shape s = shape;
-				Vector3 e = Vector3.one * s.radius;
-				foreach (Vector3 a in s.axes) e = e + new Vector3(System.Math.Abs(a.x), System.Math.Abs(a.y), System.Math.Abs(a.z));
-				return new Bounds(s.centre, e * 2);
+				return new Bounds(s.centre, new Vector3(s.Reach(Vector3.right), s.Reach(Vector3.up), s.Reach(Vector3.forward)) * 2);
 			}
 		}
 	}
