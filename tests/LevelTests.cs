@@ -6,9 +6,6 @@ using Object = UnityEngine.Object;
 
 public class LevelTests : Play
 {
-	const string Eng = "Micro1_mobile_eng";
-
-
 	static GameObject Robot(float x, float y)
 	{
 		return (GameObject)Object.Instantiate(Resources.Load("Prefabs/microrobot"), new Vector3(x, y, 0.7f), Quaternion.identity);

@@ -13,6 +13,9 @@ public abstract class Play : IDisposable
 {
 	protected readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 
+	/// <summary>The level in English, where most tests play.</summary>
+	protected const string Eng = "Micro1_mobile_eng";
+
 	protected Play() { Game.Start(prefs); }
 
 	public void Dispose() { File.Delete(prefs); }

@@ -11,8 +11,6 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class RobotTests : Play
 {
-	const string Lvl = "Micro1_mobile_eng";
-
 	static cellButtonController Cells { get { return Script<cellButtonController>("buttons"); } }
 
 	static void Until(Func<bool> done, float seconds)
@@ -42,7 +40,7 @@ public class RobotTests : Play
 	GameObject Robot(int seed, float y, int level = 1)
 	{
 		Restart();
-		Level(Lvl, level);
+		Level(Eng, level);
 		GameObject[] batch = Batch(seed);
 		foreach (GameObject g in batch) g.transform.position = new Vector3(0, 40, 0.7f);
 		batch[0].transform.position = new Vector3(0, y, 0.7f);
@@ -80,7 +78,7 @@ public class RobotTests : Play
 	[Fact]
 	public void RobotsComeInWavesFromBothSpawners()
 	{
-		Level(Lvl);
+		Level(Eng);
 		Random.seed = 59;
 		Game.Wait(0.85f);
 		Assert.Empty(Robots());
@@ -122,14 +120,14 @@ public class RobotTests : Play
 		foreach (var (seed, vertical, type) in new[] { (913, true, 3), (1185, true, 4), (1185, false, 3), (117, false, 2) })
 		{
 			Restart();
-			Level(Lvl);
+			Level(Eng);
 			GameObject[] batch = Batch(seed, vertical);
 			Assert.Equal(2, batch.Length);
 			Assert.Equal(2, Sc.microbesCount);
 			Assert.All(batch, g => Assert.Equal(type, Type(g)));
 		}
 		Restart();
-		Level(Lvl);
+		Level(Eng);
 		Sc.loadingMicrorobots = false;
 		Batch(1);
 		Game.Wait(0.2f);
@@ -354,7 +352,7 @@ public class RobotTests : Play
 	[Fact]
 	public void AWrongColourLocksTheButtonsForTwoSeconds()
 	{
-		Level(Lvl);
+		Level(Eng);
 		GameObject[] sprites = Script<cellCenter>("center").errorClickSprites;
 		Engine.played.Clear();
 		Game.Click(ButtonOf(false));
@@ -398,7 +396,7 @@ public class RobotTests : Play
 	[Fact]
 	public void ASlotReloadsItsDroneAfterOneAndAHalfSecondsAway()
 	{
-		Level(Lvl);
+		Level(Eng);
 		Transform old = Find("sp_fly3").transform;
 		Vector3 slot = old.position, away = slot + new Vector3(1, 0, 0);
 		// Away 1.4 s, back for a frame, away 1.4 s again: the count starts over.

@@ -34,7 +34,7 @@ public class TouchWaterHelperTests : Play
 	[Fact]
 	public void TouchOnPauseOpensMenuAndTouchEndSendsMouseExit()
 	{
-		Level("Micro1_mobile_eng");
+		Level(Eng);
 		var sc = Script<sceneController>("sceneController");
 		Vector2 p = Pixel("GuiMenu");
 		Game.Touch(p.x, p.y);
@@ -67,7 +67,7 @@ public class TouchWaterHelperTests : Play
 	[Fact]
 	public void WaterVerticesFollowTheWavesOfTheirWorldPosition()
 	{
-		Level("Micro1_mobile_eng");
+		Level(Eng);
 		var w = Script<Wave>("cameraSnakeWaterPlane");
 		MeshFilter f = Find("cameraSnakeWaterPlane").GetComponent<MeshFilter>();
 		float before = f.mesh.vertices[7].y;
@@ -90,7 +90,7 @@ public class TouchWaterHelperTests : Play
 	[Fact]
 	public void GetHitGivesTheTriangleHeightAndNormalOrZeroOnAMiss()
 	{
-		Level("Micro1_mobile_eng");
+		Level(Eng);
 		var w = Script<Wave>("cameraSnakeWaterPlane");
 		w.height = 1; w.xScale = 2; w.yScale = 3;
 		Game.Wait(0.5f);
@@ -113,7 +113,7 @@ public class TouchWaterHelperTests : Play
 	[Fact]
 	public void CamerasAreKeptInTheirBoxesAndTheTargetFollows()
 	{
-		Level("Micro1_mobile_eng");
+		Level(Eng);
 		Transform cam = Find("Main Camera").transform, water = Find("water_camera").transform;
 		Assert.True(cam.GetComponent<Rigidbody>().freezeRotation);
 		cam.position = new Vector3(5, -3, -12);
@@ -143,7 +143,7 @@ public class TouchWaterHelperTests : Play
 	public void DecorationsScrollAndTurnAsWritten()
 	{
 		UnityEngine.Random.seed = 3;
-		Level("Micro1_mobile_eng");
+		Level(Eng);
 		Game.Wait(1.1f);
 		Same(new Vector3(-Time.time * 0.02f, Time.time * 0.04f, 0), (Vector3)Find("bg_flow").renderer.material.GetTextureOffset("_MainTex"));
 		Same(new Vector3(0, Time.time * 0.1f, 0), (Vector3)Find("bg_flow2").renderer.material.GetTextureOffset("_MainTex"));
@@ -166,7 +166,7 @@ public class TouchWaterHelperTests : Play
 	[Fact]
 	public void MicrobesLineDrawsFourTexturesWithItsWidthKeptWithin0To100()
 	{
-		Level("Micro1_mobile_eng");
+		Level(Eng);
 		var u = Script<UI_microbes_line>("UI_microbes_line");
 		Assert.Contains("Texture microbes_line x=150 y=-0.2 w=400 h=17", Engine.drawn);
 		Assert.Contains("Texture microbes_line_bottom x=150 y=7.2 w=420 h=39", Engine.drawn);
