@@ -35,7 +35,7 @@ public class Ui_completeCtrl : MonoBehaviour {
 		sceneCtrl.GetComponent<sceneController>().completeLevel_a &&
 		completeLevel_s == false){
 			
-			if (this.sceneCtrl.GetComponent<sceneController>().lastLevelPlayed != 6){
+			if (this.sceneCtrl.GetComponent<sceneController>().lastLevelPlayed < 6){
 				this.sceneCtrl.GetComponent<sceneController>().complete = true;
 				this.gameObject.GetComponent<AudioSource>().Play();
 				uiElements[0].renderer.enabled = true;

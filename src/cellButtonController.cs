@@ -305,9 +305,9 @@ public class cellButtonController : MonoBehaviour {
 
 		randomazeButtons();
 		
-		// Picks the next colour from indices 0 to 3. On a repeat, a middle index moves to itself
-		// or the one below, since Range(-1,1) gives only -1 or 0, and index 0 switches to blue.
-		int randomC = Random.Range(0,4);
+		// Picks the next colour from indices 0 to 4. On a repeat, a middle index moves to the one
+		// below or above, index 0 switches to blue and index 4 to the one below.
+		int randomC = Random.Range(0,5);
 		nextColor = colors[randomC];
 		
 		previousColor = sp_fly_color;
@@ -321,12 +321,12 @@ public class cellButtonController : MonoBehaviour {
 		{
 			if(randomC < 4 && randomC > 0)
 			{
-				sp_fly_color = colors[randomC + Random.Range(-1,1)];
+				sp_fly_color = colors[randomC + Random.Range(0,2) * 2 - 1];
 			}
 			
 			if(randomC == 4)
 			{
-				sp_fly_color = colors[4];
+				sp_fly_color = colors[3];
 			}
 			
 			if(randomC == 0)

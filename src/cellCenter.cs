@@ -139,6 +139,7 @@ public class cellCenter : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.1f);
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.6f, 0));
+		x = 0.6f;
 		
 		OnOfset06 = true;
 	}
@@ -153,7 +154,7 @@ public class cellCenter : MonoBehaviour {
 	
 	private IEnumerator OffOfset02TImer(float seconds)
 	{
-		yield return new WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(seconds);
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(0.2f, 0));
 		StartCoroutine(OffOfset0TImer(0.1f));
 	}

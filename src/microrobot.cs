@@ -275,7 +275,7 @@ public class microrobot : MonoBehaviour {
 				}
 				
 				if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[row0] != null 
-					&& gameObject.name != GameObject.Find("buttons").GetComponent<cellButtonController>().target[row0].name) {
+					&& transform != GameObject.Find("buttons").GetComponent<cellButtonController>().target[row0]) {
 						
 					target_ui.transform.parent = null;
 					target_ui.transform.position = new Vector3(20, 0, 0);
@@ -291,7 +291,7 @@ public class microrobot : MonoBehaviour {
 			}
 			
 			if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[row] != null 
-				&& gameObject.name != GameObject.Find("buttons").GetComponent<cellButtonController>().target[row].name) {
+				&& transform != GameObject.Find("buttons").GetComponent<cellButtonController>().target[row]) {
 				
 				target_ui.transform.parent = null;
 				target_ui.transform.position = new Vector3(20, 0, 0);
@@ -329,7 +329,7 @@ public class microrobot : MonoBehaviour {
 			// attached to show damage.
 			countOfHits4Destroy--;
 			
-			if (countOfHits4Destroy <= 0) {
+			if (countOfHits4Destroy <= 0 && !explode) {
 				sprite_explode1 = Instantiate(Resources.Load("Prefabs/sprite_electro_explode1"), new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.Euler(0, 0, 0)) as GameObject;
 				sprite_explode2 = Instantiate(Resources.Load("Prefabs/sprite_electro_explode2"), new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.Euler(0, 0, 0)) as GameObject;
 				
@@ -355,7 +355,7 @@ public class microrobot : MonoBehaviour {
 			// The projectile is always consumed, whether or not the robot dies.
 			Destroy(col.gameObject);
 
-			if (countOfHits4Destroy <= 0) {
+			if (countOfHits4Destroy <= 0 && !explode) {
 				if (sceneController.GetComponent<sceneController>().m_index > 0) {
 					// m_line_minus_multiplier must be non-zero; integer division if both are ints,
 					// e.g. 1920 / (100*2) = 9.
@@ -367,13 +367,14 @@ public class microrobot : MonoBehaviour {
 					sceneController.GetComponent<sceneController>().dangerCount -= 1;
 				}
 				
+				explode = true;
 				Destroy(gameObject);
 			}
 		}
 		
 		// The central blast kills in one contact regardless of remaining hits.
-		if (col.gameObject.tag == "center_blastSp") {
-			if (target_ui_lock != null && target_ui.transform.position == gameObject.transform.position) {
+		if (col.gameObject.tag == "center_blastSp" && !explode) {
+			if (target_ui != null && target_ui.transform.position == gameObject.transform.position) {
 				target_ui.transform.position = new Vector3(20, 0, 0);
 				target_ui.transform.parent = null;			
 			}
@@ -398,6 +399,7 @@ public class microrobot : MonoBehaviour {
 				sceneController.GetComponent<sceneController>().dangerCount -= 1;
 			}
 			
+			explode = true;
 			Destroy(gameObject);
 		}
 

@@ -221,8 +221,8 @@ public class sceneController : MonoBehaviour {
 		}
 		
 		if(gamePause == true){
-			target_ui.renderer.enabled = false;
-			target_ui_lock.renderer.enabled = false;
+			if(target_ui != null) target_ui.renderer.enabled = false;
+			if(target_ui_lock != null) target_ui_lock.renderer.enabled = false;
 		}
 		
 		

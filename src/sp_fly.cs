@@ -109,7 +109,7 @@ public  string sp_fly_color;
 
 
 			// With no target the lock marker is parked at x = 22, off the play area.
-			if(this.target_to_attack == null ){
+			if(this.target_to_attack == null && target_ui_lock != null ){
 			target_ui_lock.transform.position = new Vector3(22,0,0);
 
 			}

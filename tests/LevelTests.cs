@@ -110,6 +110,16 @@ public class LevelTests : Play
 		water.height1 = 0.0499f;
 		Game.Wait(0.1f);
 		Assert.Equal(0.05f, water.height1);
+		// Replaced also once the game is over: the marker goes with the type 4 it was on.
+		GameObject r = (GameObject)Object.Instantiate(Resources.Load("Prefabs/microrobot_type4"), new Vector3(0, 3.9f, 0.7f), Quaternion.identity);
+		Game.Wait(0.5f);
+		Game.Hover(r.name);
+		Sc.h_index = 0;
+		Game.Wait(1.8f);
+		Assert.True(r == null && Sc.gamePause);
+		Assert.Empty(Engine.errors);
+		Assert.Equal(new Vector3(22, 0, 0), Sc.target_ui.transform.position);
+		Assert.False(Sc.target_ui.renderer.enabled);
 	}
 
 	[Fact]

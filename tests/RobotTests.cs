@@ -288,6 +288,14 @@ public class RobotTests : Play
 		Assert.Same(r.transform, Sc.target_ui.transform.parent);
 		Game.Click(r.name);
 		Assert.Same(r.transform, Cells.target[Cells.i]);
+		// Leaving another robot of the same name parks the marker.
+		GameObject other = Robots()[1];
+		Assert.Equal(r.name, other.name);
+		Engine.Frame(Game.Step, () => other.SendMessage("OnMouseOver"));
+		Assert.Same(other.transform, Sc.target_ui.transform.parent);
+		Engine.Frame(Game.Step, () => other.SendMessage("OnMouseExit"));
+		Assert.Null(Sc.target_ui.transform.parent);
+		Assert.Equal(new Vector3(20, 0, 0), Sc.target_ui.transform.position);
 		Game.Click(ButtonOf(true));
 		// The drone of the robot's sector is at the robot's aim point, pushed; it attacks 0.5 s later.
 		Assert.Same(drone.transform, Cells.pushObj);

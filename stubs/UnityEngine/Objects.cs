@@ -64,6 +64,11 @@ namespace UnityEngine
 		}
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class SerializeField : Attribute { }
 	public class HideInInspector : Attribute { }
 
@@ -93,6 +98,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component
 		{
+			// As in Unity, a destroyed object's components can no longer be reached.
+			if (isDestroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			foreach (Component c in components) if (c is T t) return t;
 			return null;
 		}
