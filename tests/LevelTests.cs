@@ -6,9 +6,9 @@ using Object = UnityEngine.Object;
 
 public class LevelTests : Play
 {
-	static GameObject Robot(float x, float y)
+	static GameObject Robot(float x, float y, string prefab = "microrobot")
 	{
-		return (GameObject)Object.Instantiate(Resources.Load("Prefabs/microrobot"), new Vector3(x, y, 0.7f), Quaternion.identity);
+		return (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + prefab), new Vector3(x, y, 0.7f), Quaternion.identity);
 	}
 
 	static Vector3 Pos(string name) { return Find(name).transform.position; }
@@ -111,7 +111,7 @@ public class LevelTests : Play
 		Game.Wait(0.1f);
 		Assert.Equal(0.05f, water.height1);
 		// Replaced also once the game is over: the marker goes with the type 4 it was on.
-		GameObject r = (GameObject)Object.Instantiate(Resources.Load("Prefabs/microrobot_type4"), new Vector3(0, 3.9f, 0.7f), Quaternion.identity);
+		GameObject r = Robot(0, 3.9f, "microrobot_type4");
 		Game.Wait(0.5f);
 		Game.Hover(r.name);
 		Sc.h_index = 0;
