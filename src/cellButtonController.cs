@@ -99,7 +99,7 @@ public class cellButtonController : MonoBehaviour {
 		
 		// Random.Range with ints excludes the upper bound, so this picks only indices 0 to 3 and
 		// "blue" is never the first colour.
-		sp_fly_color = colors[UnityEngine.Random.Range(0,4)];
+		sp_fly_color = colors[Random.Range(0,4)];
 		previousColor = sp_fly_color;
 	}
 	

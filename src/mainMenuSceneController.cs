@@ -131,9 +131,9 @@ public class mainMenuSceneController : MonoBehaviour
 		// The screen's top-right pixel is projected onto that plane and the button is pulled back
 		// by 0.8 by 0.65 world units, keeping the how-to-play exit button pinned near that corner
 		// at any resolution; z is kept unchanged.
-		howToPlayExitButton.transform.transform.position = new Vector3(CalcPosition( new Vector2( Screen.width, Screen.height ) ).x, 
+		howToPlayExitButton.transform.position = new Vector3(CalcPosition( new Vector2( Screen.width, Screen.height ) ).x, 
 		                                                               CalcPosition( new Vector2( Screen.width, Screen.height ) ).y,
-		                                                               howToPlayExitButton.transform.transform.position.z) - new Vector3(0.8f, 0.65f, 0);
+		                                                               howToPlayExitButton.transform.position.z) - new Vector3(0.8f, 0.65f, 0);
 
 	}
 }

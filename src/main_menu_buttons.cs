@@ -171,7 +171,7 @@ public class main_menu_buttons : MonoBehaviour
 	IEnumerator loadLevel1()
 	{
 		
-		AsyncOperation async  =	Application.LoadLevelAsync("Micro1_mobile");
+		Application.LoadLevelAsync("Micro1_mobile");
 		yield return false;
 		
 	}
@@ -179,7 +179,7 @@ public class main_menu_buttons : MonoBehaviour
 	IEnumerator loadLevel1_eng()
 	{
 		
-		AsyncOperation async  =	Application.LoadLevelAsync("Micro1_mobile_eng");
+		Application.LoadLevelAsync("Micro1_mobile_eng");
 		yield return false;
 		
 		

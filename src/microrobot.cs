@@ -267,15 +267,14 @@ public class microrobot : MonoBehaviour {
 			// Park the marker off-screen at x=20 unless this robot is the one stored in the active
 			// slot (slot 0 when i is above 3).
 			if (GameObject.Find("buttons").GetComponent<cellButtonController>().i > 3) {
-				int row0 = 0;
-				if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[row0] == null) {
+				if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[0] == null) {
 					
 					target_ui.transform.parent = null;
 					target_ui.transform.position = new Vector3(20, 0, 0);
 				}
 				
-				if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[row0] != null 
-					&& transform != GameObject.Find("buttons").GetComponent<cellButtonController>().target[row0]) {
+				if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[0] != null 
+					&& transform != GameObject.Find("buttons").GetComponent<cellButtonController>().target[0]) {
 						
 					target_ui.transform.parent = null;
 					target_ui.transform.position = new Vector3(20, 0, 0);

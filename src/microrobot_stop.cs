@@ -31,7 +31,6 @@ public class microrobot_stop : MonoBehaviour {
 		// on the play plane.
 		transform.LookAt(target);
 		transform.position = new Vector3(transform.position.x, transform.position.y, 0.7f);
-		Vector3 _forward = transform.forward;
 	}
 
 }

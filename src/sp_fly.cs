@@ -173,7 +173,7 @@ public  string sp_fly_color;
 			// The deadline is taken only on the first frame the timer is on: Time.time + 3
 			// seconds, so 12.5 becomes 15.5.
 			if(timerDswitcher){
-				timerD = (float)(Time.time + 3); 
+				timerD = Time.time + 3;
 			} // if(timerDswitcher)
 			timerDswitcher = false;
 
