@@ -108,7 +108,7 @@ public class cellButtonController : MonoBehaviour {
 	/// direction until an empty slot turns up. It needs as many buttons as colours, or the probe
 	/// never ends.
 	/// </summary>
-	void randomazeButtons()
+	void randomizeButtons()
 	{
 		foreach(GameObject b in cellButtonsArray)
 		{
@@ -303,7 +303,7 @@ public class cellButtonController : MonoBehaviour {
 
 		fire4 = true;
 
-		randomazeButtons();
+		randomizeButtons();
 		
 		// Picks the next colour from indices 0 to 4. On a repeat, a middle index moves to the one
 		// below or above, index 0 switches to blue and index 4 to the one below.

@@ -170,7 +170,7 @@ public class microrobot : MonoBehaviour {
 
 				// The flag set below makes the destroy timer start only once, on the first frame
 				// inside the radius.
-				if (type5MoverDestroy == false) StartCoroutine(type5MoverDestroyTimer(2));
+				if (type5MoverDestroy == false) StartCoroutine(type4MoverDestroyTimer(2));
 				
 				type5MoverDestroy = true;
 				
@@ -235,9 +235,9 @@ public class microrobot : MonoBehaviour {
 		if (Input.GetMouseButton(0) && !sceneController.GetComponent<sceneController>().gamePause) {
 			initialColor = Color.green;
 			// Slots 0 to 3 take the clicked robot at index i; any i above 3 falls back to slot 0.
-			int row = GameObject.Find("buttons").GetComponent<cellButtonController>().i;
-			if (row <= 3) GameObject.Find("buttons").GetComponent<cellButtonController>().target[GameObject.Find("buttons").GetComponent<cellButtonController>().i] = transform;
-			if (row > 3) GameObject.Find("buttons").GetComponent<cellButtonController>().target[0] = transform;
+			int slot = GameObject.Find("buttons").GetComponent<cellButtonController>().i;
+			if (slot <= 3) GameObject.Find("buttons").GetComponent<cellButtonController>().target[GameObject.Find("buttons").GetComponent<cellButtonController>().i] = transform;
+			if (slot > 3) GameObject.Find("buttons").GetComponent<cellButtonController>().target[0] = transform;
 			
 			if (target_ui != null) {
 				target_ui.transform.position = transform.position;
@@ -282,15 +282,15 @@ public class microrobot : MonoBehaviour {
 		}
 		
 		if (GameObject.Find("buttons").GetComponent<cellButtonController>().i <= 3) {
-			int row = GameObject.Find("buttons").GetComponent<cellButtonController>().i;
-			if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[row] == null) {
+			int slot = GameObject.Find("buttons").GetComponent<cellButtonController>().i;
+			if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[slot] == null) {
 				
 				target_ui.transform.parent = null;
 				target_ui.transform.position = new Vector3(20, 0, 0);
 			}
 			
-			if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[row] != null 
-				&& transform != GameObject.Find("buttons").GetComponent<cellButtonController>().target[row]) {
+			if (GameObject.Find("buttons").GetComponent<cellButtonController>().target[slot] != null 
+				&& transform != GameObject.Find("buttons").GetComponent<cellButtonController>().target[slot]) {
 				
 				target_ui.transform.parent = null;
 				target_ui.transform.position = new Vector3(20, 0, 0);
@@ -535,7 +535,7 @@ public class microrobot : MonoBehaviour {
 	/// After two seconds a type 4 shows its destroy cloud and material, then is removed 0.2 s
 	/// later.
 	/// </summary>
-	IEnumerator type5MoverDestroyTimer(float seconds) {
+	IEnumerator type4MoverDestroyTimer(float seconds) {
 		
 		yield return new WaitForSeconds(2f);
 		type5MoverDestroy = true;
