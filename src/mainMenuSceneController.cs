@@ -132,8 +132,8 @@ public class mainMenuSceneController : MonoBehaviour
 		// by 0.8 by 0.65 world units, keeping the how-to-play exit button pinned near that corner
 		// at any resolution; z is kept unchanged.
 		howToPlayExitButton.transform.position = new Vector3(CalcPosition( new Vector2( Screen.width, Screen.height ) ).x, 
-		                                                               CalcPosition( new Vector2( Screen.width, Screen.height ) ).y,
-		                                                               howToPlayExitButton.transform.position.z) - new Vector3(0.8f, 0.65f, 0);
+		                                                     CalcPosition( new Vector2( Screen.width, Screen.height ) ).y,
+		                                                     howToPlayExitButton.transform.position.z) - new Vector3(0.8f, 0.65f, 0);
 
 	}
 }

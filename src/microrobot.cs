@@ -236,7 +236,7 @@ public class microrobot : MonoBehaviour {
 			initialColor = Color.green;
 			// Slots 0 to 3 take the clicked robot at index i; any i above 3 falls back to slot 0.
 			int slot = GameObject.Find("buttons").GetComponent<cellButtonController>().i;
-			if (slot <= 3) GameObject.Find("buttons").GetComponent<cellButtonController>().target[GameObject.Find("buttons").GetComponent<cellButtonController>().i] = transform;
+			if (slot <= 3) GameObject.Find("buttons").GetComponent<cellButtonController>().target[slot] = transform;
 			if (slot > 3) GameObject.Find("buttons").GetComponent<cellButtonController>().target[0] = transform;
 			
 			if (target_ui != null) {
